@@ -141,7 +141,7 @@ public class Enemy : MonoBehaviour {
 		void OnTriggerExit2D(Collider2D co)
 		{
 				if (enemyKind == "Cowboy" || enemyKind == "Raider") {
-						if (co.tag == "Soilder" && lockTarget == co.gameObject) {
+						if (co.tag == "Solider" && lockTarget == co.gameObject) {
 								lockTarget = null;
 								anim.SetInteger ("Status", 0);
 						}
