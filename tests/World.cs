@@ -14,6 +14,7 @@ public abstract class World {
 	protected GameObject ship, plotPrefab;
 	protected GameObject[] towers = new GameObject[4];
 	protected Manager manager;
+	protected bool tutorial;
 
 	protected World()
 	{
@@ -21,6 +22,7 @@ public abstract class World {
 		Random.InitState(1);
 		Manager.enemyList.Clear();
 		Manager.isTutorial = false;
+		Manager.gameStatus = null;
 	}
 
 	/// <summary>A wave without ships: the level waits, and the test brings the enemies.</summary>
@@ -38,6 +40,8 @@ public abstract class World {
 		towers[2] = Host.Prefab(LaserTower(plotPrefab));
 		towers[3] = Host.Prefab(BomberTower(plotPrefab));
 		manager = Level.Manager(road, new[] { ship }, waves.Length == 0 ? new[] { Idle } : waves, life, brain);
+		manager.SetIsTutorial = tutorial;
+		manager.setEyeballTW_On = manager.setLaserTW_On = manager.setBomberTW_On = !tutorial;
 		Host.Step();
 		return manager;
 	}
