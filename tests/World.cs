@@ -23,6 +23,7 @@ public abstract class World {
 		Manager.enemyList.Clear();
 		Manager.isTutorial = false;
 		Manager.gameStatus = null;
+		RoadDetection.onRoad = false;
 	}
 
 	/// <summary>A wave without ships: the level waits, and the test brings the enemies.</summary>
@@ -55,6 +56,7 @@ public abstract class World {
 	protected GameObject Build(int n, float x, float y)
 	{
 		GameObject plot = NewPlot(x, y);
+		Input.mousePosition = new Vector3(x, y, 0);
 		Host.Step();
 		Host.Click(plot);
 		Host.Step();
