@@ -210,17 +210,19 @@ public static class Level {
 	/// A tower's root takes the clicks that open its menu; its child "Tower" holds the tower script
 	/// and the range, with "SpawnPoint", "Radius", "BuildingVFX" and "Outside" (the area around).
 	/// </summary>
-	public static GameObject TowerRoot(string name, float range, out GameObject tower)
+	public static GameObject TowerRoot<T>(string name, float range, GameObject plot, out T tw) where T : MonoBehaviour, new()
 	{
 		GameObject root = Obj(name);
 		Box(root, 1, 1);
-		tower = Obj("Tower", root.transform);
+		GameObject tower = Obj("Tower", root.transform);
 		Circle(tower, range);
 		tower.AddComponent<Animator>();
 		Obj("SpawnPoint", tower.transform, 0, 0.5f);
-		Obj("Radius", tower.transform, 0, 0, false);
-		Obj("BuildingVFX", tower.transform, 0, 0, false);
 		Box(Obj("Outside", tower.transform), 20, 20);
+		dynamic script = tw = tower.AddComponent<T>();
+		script.buildPlace = plot;
+		script.sprRadius = Obj("Radius", tower.transform, 0, 0, false);
+		script.buildingVFX = Obj("BuildingVFX", tower.transform, 0, 0, false);
 		return root;
 	}
 
@@ -249,13 +251,10 @@ public static class Level {
 
 	public static GameObject EyeballTower(GameObject plotPrefab)
 	{
-		GameObject root = TowerRoot("EyeballTower", 2.5f, out GameObject tower);
-		ShootingTower tw = tower.AddComponent<ShootingTower>();
+		GameObject root = TowerRoot("EyeballTower", 2.5f, plotPrefab, out ShootingTower tw);
+		GameObject tower = tw.gameObject;
 		tw.objEyeballTower = root;
-		tw.buildPlace = plotPrefab;
 		tw.beginSpawnPoint = tower.transform.FindChild("SpawnPoint");
-		tw.sprRadius = Child(tower, "Radius");
-		tw.buildingVFX = Child(tower, "BuildingVFX");
 		tw.blltMinAtk = new[] { 3f, 5f, 8f };
 		tw.blltMaxAtk = new[] { 5f, 8f, 12f };
 		tw.rapidFireMainDelay = new[] { 0.8f, 0.7f, 0.6f };

@@ -95,14 +95,11 @@ public abstract class World {
 	/// <summary>Its flag area is the tower's circle; "Auto0" lies 2.2 below the tower, "Auto1" to its right.</summary>
 	static GameObject SoldierTower(GameObject plot)
 	{
-		GameObject root = TowerRoot("SoldierTower", 3, out GameObject tower);
+		GameObject root = TowerRoot("SoldierTower", 3, plot, out MonSpawnTower tw);
+		GameObject tower = tw.gameObject;
 		tower.GetComponent<CircleCollider2D>().enabled = false;
-		MonSpawnTower tw = tower.AddComponent<MonSpawnTower>();
 		tw.objSoldierTower = root;
-		tw.buildPlace = plot;
 		tw.beginSpawnPoint = tower.transform.FindChild("SpawnPoint");
-		tw.sprRadius = Child(tower, "Radius");
-		tw.buildingVFX = Child(tower, "BuildingVFX");
 		tw.pinSpawnPoint = Obj("Pin", tower.transform);
 		tw.prefabMonster = SoldierPrefab();
 		tw.autoSpawnPoint = new[] { Obj("Auto0", tower.transform, 0, -2.2f), Obj("Auto1", tower.transform, 1.5f, 0) };
@@ -132,14 +129,11 @@ public abstract class World {
 
 	static GameObject LaserTower(GameObject plot)
 	{
-		GameObject root = TowerRoot("LaserTower", 2.5f, out GameObject tower);
-		LaserTower tw = tower.AddComponent<LaserTower>();
+		GameObject root = TowerRoot("LaserTower", 2.5f, plot, out LaserTower tw);
+		GameObject tower = tw.gameObject;
 		tw.objLaserTower = root;
-		tw.buildPlace = plot;
 		Transform spawn = tower.transform.FindChild("SpawnPoint");
 		tw.beginSpawnPoint = new[] { spawn, spawn, spawn };
-		tw.sprRadius = Child(tower, "Radius");
-		tw.buildingVFX = Child(tower, "BuildingVFX");
 		tw.laserMaxAtk = new[] { 2f, 3f, 4f };
 		tw.rapidFireMainDelay = 0.5f;
 		tw.objLaser = Obj("Laser", tower.transform, 0, 0, false);
@@ -157,13 +151,10 @@ public abstract class World {
 
 	static GameObject BomberTower(GameObject plot)
 	{
-		GameObject root = TowerRoot("BomberTower", 2.5f, out GameObject tower);
-		BomberTower tw = tower.AddComponent<BomberTower>();
+		GameObject root = TowerRoot("BomberTower", 2.5f, plot, out BomberTower tw);
+		GameObject tower = tw.gameObject;
 		tw.objBomberTower = root;
-		tw.buildPlace = plot;
 		tw.beginSpawnPoint = tower.transform.FindChild("SpawnPoint");
-		tw.sprRadius = Child(tower, "Radius");
-		tw.buildingVFX = Child(tower, "BuildingVFX");
 		tw.blltMinAtk = new[] { 6f, 9f, 12f };
 		tw.blltMaxAtk = new[] { 8f, 11f, 14f };
 		tw.rapidFireMainDelay = new[] { 3f, 3f, 3f };
