@@ -189,7 +189,7 @@ namespace UnityEngine
 
 		static void Kill(GameObject root)
 		{
-			if (root.transform.parent != null) root.transform.parent = null;
+			root.transform.parent = null;
 			foreach (GameObject o in Hierarchy(root).ToList()) {
 				o.destroyed = true;
 				o.components.ForEach(c => c.destroyed = true);
@@ -252,7 +252,7 @@ namespace UnityEngine
 			}
 			root.transform.position = position;
 			root.transform.rotation = rotation;
-			if (root.activeSelf) Wake(root);
+			Wake(root);
 			return root;
 		}
 
