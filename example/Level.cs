@@ -117,6 +117,8 @@ public static class Level {
 		ui.LosePopUp = new Sprite { name = "Lose" };
 		ui.nextLV_Bttn = Obj("NextLevel", popUp.transform, 0, -1, false);
 		m.winLoseWindow = popUp;
+		// The HUD's pause button applies Manager.speedTimeScale, so the level's end freezes it.
+		Obj("PauseButton").AddComponent<PauseButton>().PauseMenu_PopUp = Obj("PauseMenu", null, 0, 0, false);
 		return m;
 	}
 

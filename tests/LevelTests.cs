@@ -81,7 +81,6 @@ public class LevelTests : World {
 	public void LifeAtZeroShowsTheLosePopUpAndFreezesTheGame()
 	{
 		Scene(brain: 0, life: 1);
-		Obj("PauseButton").AddComponent<PauseButton>().PauseMenu_PopUp = Obj("PauseMenu", null, 0, 0, false);
 		Drop(1);
 		Assert.True(Host.StepUntil(() => Manager.levelEnd, 600));
 		Host.Step(2);

@@ -84,8 +84,7 @@ public class MenuSceneTests : World {
 	public void PauseSpeedSoundAndEscape()
 	{
 		Scene(brain: 0);
-		PauseButton pause = Obj("PauseButton").AddComponent<PauseButton>();
-		pause.PauseMenu_PopUp = Obj("PauseMenu", null, 0, 0, false);
+		PauseButton pause = GameObject.Find("PauseButton").GetComponent<PauseButton>();
 		GameObject buttons = Obj("Buttons");
 		buttons.AddComponent<Animator>();
 		SpeedButton speed = buttons.AddComponent<SpeedButton>();
