@@ -110,9 +110,9 @@ public class Manager : MonoBehaviour {
 			SetAudio(audioLose);
 		}
 
-		// Win needs the last wave, no living enemies and finalRound, which is set outside this
-		// class.
-		if (wave == maxWave && enemyList.Count == 0 && finalRound == true) {
+		// Win needs life left, the last wave, no working spaceship, no living enemies and
+		// finalRound, which is set outside this class.
+		else if (wave == maxWave && spaceshipWorking == 0 && enemyList.Count == 0 && finalRound == true) {
 			WinLoseFunction();
 			gameStatus = "Win";
 			SetAudio(audioWin);
@@ -172,9 +172,11 @@ public class Manager : MonoBehaviour {
 		spaceshipWorking = 0;
 		finalRound = levelEnd = false;
 		speedTimeScale = 1;
-		// In the tutorial gameStatus is left unchanged, so waves do not start on their own here.
+		// In the tutorial the waves wait until TutorialManager sets "Start".
 		if (!isTutorial) {
 			gameStatus = "Start";
+		}else{
+			gameStatus = "Waiting";
 		}
 	}
 

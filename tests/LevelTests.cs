@@ -95,6 +95,44 @@ public class LevelTests : World {
 	}
 
 	[Fact]
+	public void LosingTheLastEnemyOfTheLastWaveStaysALoss()
+	{
+		MapManager.mapName = "Map1";
+		MapManager.mapActivated[2] = false;
+		Scene(brain: 0, life: 1, Wave(Group(1, 1)));
+		Assert.True(Host.StepUntil(() => Manager.levelEnd, 1500));
+		Host.Step(10);
+		Assert.Equal("Lose", Manager.gameStatus);
+		Assert.False(MapManager.mapActivated[2]);
+	}
+
+	[Fact]
+	public void TheLastWaveWinsOnlyOnceEveryShipIsDone()
+	{
+		Level.Camera();
+		GameObject road = Path(new Vector2(-6, 0), new Vector2(0, 0), new Vector2(6, 0));
+		GameObject[] enemies = Enemies();
+		GameObject[] ships = { Spaceship(enemies, -7, 0), Spaceship(enemies, -7, 3) };
+		SetWave last = Wave(Group(1, 1));
+		last.spaceshipActivated = new[] { last.spaceshipActivated[0], new SetSpaceShip { spaceshipNumber = 1, enemy = new[] { Group(1, 2) } } };
+		Level.Manager(road, ships, new[] { last }, 10, 0);
+		Spaceship first = ships[0].GetComponent<Spaceship>(), second = ships[1].GetComponent<Spaceship>();
+		Assert.True(Host.StepUntil(() => first.bttnStart.activeSelf, 300));
+		Host.Step();
+		Host.Click(first.bttnStart);
+		Assert.True(Host.StepUntil(() => first.status == "MoveUp", 100));
+		Host.Step();
+		Manager.enemyList[0].GetComponent<Enemy>().hp = 0;
+		Host.Step(5);
+		Assert.False(Manager.levelEnd);
+		Assert.True(Host.StepUntil(() => second.status == "MoveUp", 300));
+		Host.Step();
+		Manager.enemyList.ForEach(e => e.GetComponent<Enemy>().hp = 0);
+		Assert.True(Host.StepUntil(() => Manager.levelEnd, 5));
+		Assert.Equal("Win", Manager.gameStatus);
+	}
+
+	[Fact]
 	public void LastWaveClearedWinsAndUnlocksTheNextMap()
 	{
 		MapManager.mapName = "Map1";

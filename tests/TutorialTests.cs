@@ -67,4 +67,14 @@ public class TutorialTests : World {
 		Assert.Equal("MoveDown", ship.GetComponent<Spaceship>().status);
 		Assert.NotNull(root);
 	}
+
+	[Fact]
+	public void AReplayedTutorialWaitsForTheNormalGameWhateverTheLastSceneLeft()
+	{
+		tutorial = true;
+		Manager.gameStatus = "Start";
+		Scene(brain: 80, life: 10, Wave(Group(1, 1)));
+		Host.Step(10);
+		Assert.Equal("Stop", ship.GetComponent<Spaceship>().status);
+	}
 }
