@@ -87,6 +87,10 @@ public class BomberTower : MonoBehaviour {
 						}
 					}else{
 						targetList.RemoveAt(i);
+						i--;
+						if(i == targetList.Count-1){
+							targetList.Add(co.gameObject);
+						}
 					}
 					
 				}
@@ -99,7 +103,7 @@ public class BomberTower : MonoBehaviour {
 		if(co.tag == "Enemy"){
 			for(int i=0; i<targetList.Count; i++){
 
-				if(co.name == targetList[i].name){
+				if(targetList[i] != null && co.name == targetList[i].name){
 					targetList.RemoveAt(i);
 				}
 
@@ -110,7 +114,7 @@ public class BomberTower : MonoBehaviour {
 	void CheckTargetList()
 	{
 		if(targetList.Count!=0){
-			for(int i=0; i<targetList.Count; i++){
+			for(int i=targetList.Count-1; i>=0; i--){
 				if(targetList[i]==null){
 					targetList.RemoveAt(i);
 				}

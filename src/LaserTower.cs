@@ -92,6 +92,10 @@ public class LaserTower : MonoBehaviour {
 						}
 					}else{
 						targetList.RemoveAt(i);
+						i--;
+						if(i == targetList.Count-1){
+							targetList.Add(co.gameObject);
+						}
 					}
 				}
 			}
@@ -110,7 +114,7 @@ public class LaserTower : MonoBehaviour {
 	
 	void CheckTargetList(){
 		if(targetList.Count != 0){
-			for(int i=0;i<targetList.Count;i++){
+			for(int i=targetList.Count-1;i>=0;i--){
 				if(targetList[i] == null){
 					targetList.RemoveAt(i);
 				}

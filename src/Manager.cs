@@ -153,7 +153,7 @@ public class Manager : MonoBehaviour {
 	//List ใช้ในการเก็บ enemy ที่ถูกสร้าง และ ถูกทำลาย
 	void CheckEnemyList(){
 		if (enemyList.Count != 0) {
-			for (int i = 0; i < enemyList.Count; i++) {
+			for (int i = enemyList.Count - 1; i >= 0; i--) {
 				if (enemyList [i] == null) {
 					enemyList.RemoveAt (i);
 				}

@@ -213,14 +213,14 @@ public class MonSpawnTower : MonoBehaviour {
     }
 
     /// <summary>
-    /// Drops destroyed soldiers so the count falls below maxSpawn and respawning can start. After a
-    /// RemoveAt the next entry shifts into index i and is skipped until the next frame.
+    /// Drops destroyed soldiers so the count falls below maxSpawn and respawning can start. The scan
+    /// runs backward, so a RemoveAt skips no entry.
     /// </summary>
     private void CheckMonsterList()
     {
         if(monsterList.Count != 0)
         {
-            for(int i=0; i<monsterList.Count; i++)
+            for(int i=monsterList.Count-1; i>=0; i--)
             {
                 if(monsterList[i] == null)
                 {
@@ -305,7 +305,10 @@ public class MonSpawnTower : MonoBehaviour {
         for(int i=0; i<monsterList.Count; i++)
         {
             // Setting hp to zero lets each soldier play its own death in its next Update.
-            monsterList[i].GetComponent<SoldierMonster>().hp = 0f;
+            if(monsterList[i] != null)
+            {
+                monsterList[i].GetComponent<SoldierMonster>().hp = 0f;
+            }
         }
         Destroy(objSoldierTower);
     } //End IsSold().

@@ -99,8 +99,13 @@ public class ShootingTower : MonoBehaviour {
 							targetList.Add(co.gameObject);
 						}
 					}else{
-						// Destroyed enemies are dropped while scanning.
+						// Destroyed enemies are dropped while scanning; the new enemy is still added
+						// when the dropped entry was the last.
 						targetList.RemoveAt(i);
+						i--;
+						if(i == targetList.Count-1){
+							targetList.Add(co.gameObject);
+						}
 					}
 				}
 			}
@@ -120,7 +125,7 @@ public class ShootingTower : MonoBehaviour {
 
 	void CheckTargetList(){
 		if(targetList.Count != 0){
-			for(int i=0;i<targetList.Count;i++){
+			for(int i=targetList.Count-1;i>=0;i--){
 				if(targetList[i] == null){
 					targetList.RemoveAt(i);
 				}

@@ -72,6 +72,21 @@ public class TowerTests : World {
 		Assert.All(e.Where(x => x.hp < 100), x => Assert.InRange(100 - x.hp, 2.5f, 4f));
 	}
 
+	[Theory]
+	[InlineData(1)]
+	[InlineData(3)]
+	public void AnEnemyEnteringRightAfterAKillInRangeIsShot(int n)
+	{
+		Scene(brain: 500);
+		Build(n, 0, 1.8f);
+		Enemy[] e = Standing(0, -1, -6);
+		Host.Step(2);
+		e[0].hp = 0;
+		Host.Step();
+		e[1].transform.position = new Vector3(-1, 0, 0);
+		Assert.True(Host.StepUntil(() => e[1].hp < 100, 300));
+	}
+
 	[Fact]
 	public void LaserBeamsTheFirstEnemyInRangeUntilUpgradeOrNoEnemy()
 	{
