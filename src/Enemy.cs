@@ -74,7 +74,9 @@ public class Enemy : MonoBehaviour {
 								}
 						} else {
 								Vector2 targetDirection = reachPoint - (Vector2)transform.position;
-								rb.velocity = targetDirection.normalized * speed*Time.deltaTime;
+								// Scaled by the physics step, not the frame time, so the pace is the
+								// same at any frame rate.
+								rb.velocity = targetDirection.normalized * speed*Time.fixedDeltaTime;
 						}
 						anim.SetInteger ("Status", 0);
 				} else if (status == "Attack") {
@@ -97,7 +99,7 @@ public class Enemy : MonoBehaviour {
 										}
 								} else {
 										Vector2 targetDirection = (Vector2)lockTarget.transform.position  - (Vector2)transform.position;
-										rb.velocity = targetDirection.normalized * speed*Time.deltaTime;
+										rb.velocity = targetDirection.normalized * speed*Time.fixedDeltaTime;
 										anim.SetInteger ("Status", 0);
 								}
 						}

@@ -85,9 +85,9 @@ public class SoldierMonster : MonoBehaviour {
             else
             {
                 Vector2 temp = pinPoint - (Vector2)transform.position;
-                // Speed is multiplied by deltaTime into a velocity. The physics step applies time
-                // again, so actual motion depends on frame rate.
-                rb.velocity = temp.normalized * speed * Time.deltaTime;
+                // Speed is scaled by the physics step, not the frame time, so the pace is the same
+                // at any frame rate.
+                rb.velocity = temp.normalized * speed * Time.fixedDeltaTime;
             }
 
             //Animation.
@@ -129,7 +129,7 @@ public class SoldierMonster : MonoBehaviour {
                     Vector2 temp = ((Vector2)lockTarget.transform.position 
                         - (Vector2)transform.position);
 
-                    rb.velocity = temp.normalized * speed * Time.deltaTime;
+                    rb.velocity = temp.normalized * speed * Time.fixedDeltaTime;
                 }
 
                 //Back to the spawn point.

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Soldier_MapWorld : MonoBehaviour {
 
-    public static Transform originPoint;
+    public static Vector3? originPoint;
     public string status;
     public float speed;
     public string faceDirection;
@@ -18,15 +18,15 @@ public class Soldier_MapWorld : MonoBehaviour {
     public Transform destination; //The island that soldier want to go.
 	// Use this for initialization
 	void Start () {
-        // The first instance stores its own transform. Later instances start at the stored
+        // The first instance stores its own position. Later instances start at the stored
         // position.
         if(originPoint != null)
         {
-            transform.position = originPoint.position;
+            transform.position = originPoint.Value;
         }
         else
         {
-            originPoint = transform;
+            originPoint = transform.position;
         }
 
         faceDirection = "Left";
@@ -49,7 +49,7 @@ public class Soldier_MapWorld : MonoBehaviour {
                 status = "Stand";
 
                 //Change originPoint when walk to the destination.
-                originPoint.position = destination.position;
+                originPoint = destination.position;
 
                 if(isChose == true)
                 {
@@ -60,7 +60,7 @@ public class Soldier_MapWorld : MonoBehaviour {
             else
             {
                 Vector2 temp = (Vector2)destination.position - (Vector2)transform.position;
-                rb.velocity = temp.normalized * speed * Time.deltaTime;
+                rb.velocity = temp.normalized * speed * Time.fixedDeltaTime;
             }
 
             //Check facing direction which is the same as destination.

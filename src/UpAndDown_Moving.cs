@@ -5,10 +5,11 @@ public class UpAndDown_Moving : MonoBehaviour {
 	public float height;
 	public float speed;
 	public float timingOffset;
+	private float baseY;
 
 	// Use this for initialization
 	void Start () {
-		
+		baseY = transform.position.y;
 	}
 	
 	// Update is called once per frame
@@ -16,8 +17,7 @@ public class UpAndDown_Moving : MonoBehaviour {
 		// Offset stays within plus or minus height/2; timingOffset desynchronises objects sharing
 		// a speed.
 		float s = (Mathf.Sin (Time.time * speed + timingOffset)) * height/2;
-		// Adds to the current position each frame, so the object drifts by the running sum rather
-		// than returning to a fixed base.
-		transform.position = new Vector3 (transform.position.x, transform.position.y + s, transform.position.z);
+		// The offset is taken from the height it started at, so it always returns to that base.
+		transform.position = new Vector3 (transform.position.x, baseY + s, transform.position.z);
 	}
 }

@@ -78,6 +78,32 @@ public class LevelTests : World {
 	}
 
 	[Fact]
+	public void AnEnemyWalksAsFarInASecondAtAnyFrameRate()
+	{
+		Scene(brain: 0, life: 10);
+		Enemy bandit = Drop(1);
+		Assert.True(Host.StepUntil(() => bandit.desCount == 1, 100));
+		Vector2 start = bandit.transform.position;
+		Host.Step(50);
+		Vector2 middle = bandit.transform.position;
+		Host.frameTime = 0.04f;
+		Host.Step(25);
+		Assert.Equal(Vector2.Distance(start, middle), Vector2.Distance(middle, bandit.transform.position), 1);
+	}
+
+	[Fact]
+	public void ABobbingObjectStaysWithinHalfItsHeightOfWhereItStood()
+	{
+		GameObject arrow = Obj("Arrow", null, 0, 1);
+		UpAndDown_Moving bob = arrow.AddComponent<UpAndDown_Moving>();
+		bob.height = 0.2f;
+		bob.speed = 3;
+		float[] ys = Enumerable.Range(0, 200).Select(i => { Host.Step(); return arrow.transform.position.y; }).ToArray();
+		Assert.InRange(ys.Min(), 0.899f, 0.95f);
+		Assert.InRange(ys.Max(), 1.05f, 1.101f);
+	}
+
+	[Fact]
 	public void LifeAtZeroShowsTheLosePopUpAndFreezesTheGame()
 	{
 		Scene(brain: 0, life: 1);

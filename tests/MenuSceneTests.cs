@@ -46,6 +46,13 @@ public class MenuSceneTests : World {
 		Assert.True(Host.StepUntil(() => Application.loadedLevelName != null, 200));
 		Assert.Equal("Tutorial", Application.loadedLevelName);
 		Assert.Equal("Tutorial", MapManager.mapName);
+
+		// The next world map's figure starts on the island it walked to.
+		GameObject again = Obj("Figure");
+		again.AddComponent<Rigidbody2D>();
+		again.AddComponent<Soldier_MapWorld>();
+		Host.Step();
+		Assert.Equal(new Vector3(-3, 2, 0), again.transform.position);
 	}
 
 	[Fact]

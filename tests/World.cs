@@ -19,6 +19,8 @@ public abstract class World {
 	protected World()
 	{
 		Host.Clear();
+		Host.frameTime = 0.02f;
+		Soldier_MapWorld.originPoint = null;
 		Random.InitState(1);
 		Manager.enemyList.Clear();
 		Manager.isTutorial = false;

@@ -10,6 +10,8 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float timeScale = 1;
+		/// <summary>Unity's default physics step.</summary>
+		public static float fixedDeltaTime = 0.02f;
 	}
 
 	public enum KeyCode
