@@ -62,7 +62,7 @@ public class Enemy : MonoBehaviour {
 		void Update () {
 				if (status == "Walk") {
 
-						float dis = Vector2.Distance ((Vector2)transform.position, reachPoint);
+						float dis = Vector2.Distance (transform.position, reachPoint);
 						// Within 0.1 units counts as arrival. After the last waypoint, status
 						// becomes "Stop" and velocity is not reset here.
 						if (dis <= 0.1f) {
@@ -86,7 +86,7 @@ public class Enemy : MonoBehaviour {
 								status = "Walk";
 						} else {
 								SoldierMonster targetScript = lockTarget.GetComponent<SoldierMonster>();
-								float dis = Vector2.Distance ((Vector2)transform.position, (Vector2)lockTarget.transform.position);
+								float dis = Vector2.Distance (transform.position, lockTarget.transform.position);
 								// Within 0.6 units it stands still and hits every atkSpeed
 								// seconds. Further away it walks toward the soldier.
 								if (dis <= 0.6f) {

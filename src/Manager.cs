@@ -91,9 +91,8 @@ public class Manager : MonoBehaviour {
 					sp.eSetting[j].enemyKind = enemyWave[wave-1].spaceshipActivated[i].enemy[j].enemyKind;
 					sp.eSetting[j].maxEnemy = enemyWave[wave-1].spaceshipActivated[i].enemy[j].maxEnemy;
 					sp.eSetting[j].walkPath = enemyWave[wave-1].spaceshipActivated[i].enemy[j].walkPath;
-					// Writes maxEnemy again and adds it to maxSpawn, so maxSpawn is the ship's
-					// total enemy count.
-					sp.maxSpawn += sp.eSetting[j].maxEnemy = enemyWave[wave-1].spaceshipActivated[i].enemy[j].maxEnemy;
+					// maxSpawn adds up to the ship's total enemy count.
+					sp.maxSpawn += sp.eSetting[j].maxEnemy;
 				}
 			}
 		}

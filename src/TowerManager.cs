@@ -27,26 +27,21 @@ public class TowerManager : MonoBehaviour {
 
 		for(int i=0;i < soldierTW_Price.Length; i++)
 		{
-			// Overwritten on the next line; only the copy matters.
-			soldierTW_Price[i] = 0;
 			soldierTW_Price[i] = setSoldierTW_Price[i];
 		}
 
 		for(int i=0;i < eyeballTW_Price.Length; i++)
 		{
-			eyeballTW_Price[i] = 0;
 			eyeballTW_Price[i] = setEyeballTW_Price[i];
 		}
 
 		for(int i=0;i < laserTW_Price.Length; i++)
 		{
-			laserTW_Price[i] = 0;
 			laserTW_Price[i] = setLaserTW_Price[i];
 		}
 
 		for(int i=0;i < bomberTW_Price.Length; i++)
 		{
-			bomberTW_Price[i] = 0;
 			bomberTW_Price[i] = setBomberTW_Price[i];
 		}
 	}
