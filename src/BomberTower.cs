@@ -6,7 +6,6 @@ using System.Collections.Generic;
 /// listed enemy every rapidFireMainDelay seconds for its level.
 /// </summary>
 public class BomberTower : MonoBehaviour {
-	private GameObject lockTarget;
 	public List<GameObject> targetList = new List<GameObject>();
 	public GameObject objBomberTower;
 	public GameObject bulletPrefab;

@@ -10,7 +10,6 @@ public class LaserTower : MonoBehaviour {
 	private LaserBeam laser;
 	public GameObject sprRadius,clickRadius;
 	public Transform[] beginSpawnPoint;
-	private float rapidFire;
 	public string status;
 	public int towerLevel;
 	public int totalMoneySpend;
@@ -22,7 +21,6 @@ public class LaserTower : MonoBehaviour {
 	private List<GameObject> targetList = new List<GameObject> ();
 
 	private Animator anim;
-	private GameObject lockTarget;
 
 
 	// Use this for initialization

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Spawns melee soldiers toward a spawn point, then runs rally-flag placement, upgrades and
@@ -125,7 +124,7 @@ public class MonSpawnTower : MonoBehaviour {
                     List<GameObject> autoList = new List<GameObject>();
                     for (int x = 0; x < autoSpawnPoint.Length; x++)
                     {
-                        //Check auto spawn point is on road.
+                        //Check auto spawn point is clear of the road.
                         if (autoSpawnPoint[x].GetComponent<Soldier_AutoSpawnPoint>().onRoad)
                         {
                             autoList.Add(autoSpawnPoint[x].gameObject);
@@ -189,8 +188,8 @@ public class MonSpawnTower : MonoBehaviour {
     public void SpawnSoldier()
     {
         //Create Soldier monster.
-        GameObject solder = Instantiate(prefabMonster, beginSpawnPoint.position, Quaternion.identity) as GameObject;
-        SoldierMonster sol = solder.GetComponent<SoldierMonster>();
+        GameObject soldier = Instantiate(prefabMonster, beginSpawnPoint.position, Quaternion.identity) as GameObject;
+        SoldierMonster sol = soldier.GetComponent<SoldierMonster>();
         sol.pinPoint = spawnPoint.position;
         sol.name = "Soldier" + nameCount;
         SetSoldierStatus(sol);

@@ -24,8 +24,6 @@ public class ShootingTower : MonoBehaviour {
 	[HideInInspector]
 	public AudioSource ASC;
 	public AudioClip clip;
-
-	private GameObject lockTarget;
 	
 
 	void Start () {
