@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-/// <summary>Job 1: building a tower on a plot.</summary>
+/// <summary>Building a tower on a plot.</summary>
 public class BuildTests : World {
 
 	[Fact]

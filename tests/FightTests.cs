@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 6, and the soldiers' side of job 5: enemies and soldiers fighting.</summary>
+/// <summary>Enemies and soldiers fighting.</summary>
 public class FightTests : World {
 
 	/// <summary>A soldier standing at (x, 0) on the path, as its tower would set it up.</summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-/// <summary>Jobs 8 to 10: waves, walking enemies, win and lose.</summary>
+/// <summary>Waves, walking enemies, win and lose.</summary>
 public class LevelTests : World {
 
 	[Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-/// <summary>Jobs 12 and 13: main menu, world map, pause, speed, sound and quit.</summary>
+/// <summary>Main menu, world map, pause, speed, sound and quit.</summary>
 public class MenuSceneTests : World {
 
 	[Fact]

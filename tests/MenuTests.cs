@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-/// <summary>Job 7: every tower's menu, upgrade and sale.</summary>
+/// <summary>Every tower's menu, upgrade and sale.</summary>
 public class MenuTests : World {
 
 	[Theory]

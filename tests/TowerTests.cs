@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-/// <summary>Jobs 2 to 5: what each tower does to enemies.</summary>
+/// <summary>What each tower does to enemies.</summary>
 public class TowerTests : World {
 
 	/// <summary>Enemies of a kind standing at the given x on the path, 100 hp each.</summary>

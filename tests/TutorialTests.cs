@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-/// <summary>Job 11: the tutorial, played step by step.</summary>
+/// <summary>The tutorial, played step by step.</summary>
 public class TutorialTests : World {
 
 	[Fact]
